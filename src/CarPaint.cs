@@ -26,14 +26,6 @@ public class CarPaint : MonoBehaviour
 		}else{
 		paint = GetComponentInChildren<CarPaint>();
 		}
-		// Main paint is the one with no CarPaint above it.
-		if(paint==null || paint == this)
-		{
-			Debug.Log(GetComponentInParent<CarPaint>().name);
-			mainpaint = true;
-			GameGUI.RegisterP("carcolor",SetColor);
-			GameGUI.RegisterP("carcolor2",SetColor2);
-		}
 		if(GetComponent<MeshRenderer>()!=null)
 		{
 			mat = GetComponent<Renderer>().materials[0];
@@ -62,7 +54,16 @@ public class CarPaint : MonoBehaviour
 				}
 			}
 		}
+		// Set before registering: a kept colour event is handed on at once and must not set up again.
 		initalized = true;
+		// Main paint is the one with no CarPaint above it.
+		if(paint==null || paint == this)
+		{
+			Debug.Log(GetComponentInParent<CarPaint>().name);
+			mainpaint = true;
+			GameGUI.RegisterP("carcolor",SetColor);
+			GameGUI.RegisterP("carcolor2",SetColor2);
+		}
 	}
 	public void SetColor(params object[] parameters)
 	{

@@ -107,10 +107,7 @@ public class HeliCar : SimpleLand
 	bool ggg = true;
 	public override void FixedUpdate ()
 	{
-		// Ground handling from the base class runs only while stabilize is set; the flight forces
-		// below still apply either way.
-		if(stabilize)
-			base.FixedUpdate();
+		base.FixedUpdate();
 		if(flyit)
 		{
 			float application = 30;
