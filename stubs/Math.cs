@@ -60,7 +60,7 @@ namespace UnityEngine
 			float m = from.magnitude * to.magnitude;
 			if (m < 1e-9f) return identity;
 			Vector3 axis = Vector3.Cross(from, to);
-			if (axis.magnitude < 1e-6f * m) axis = Vector3.Cross(from, Math.Abs(from.x) < Math.Abs(from.z) ? Vector3.right : Vector3.up);
+			if (axis.magnitude < 1e-6f * m) axis = Vector3.Cross(from, Math.Abs(from.x) > Math.Abs(from.y) ? Vector3.up : Vector3.right);
 			return AngleAxis((float)Math.Acos(Mathf.Clamp(Vector3.Dot(from, to) / m, -1, 1)) * Mathf.Rad2Deg, axis);
 		}
 		public static Quaternion LookRotation(Vector3 forward, Vector3 up)

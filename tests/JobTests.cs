@@ -205,6 +205,9 @@ public class JobTests : Scene
 		Run(1);
 		Assert.Equal(0, (rig.position - car.position).magnitude, 3);
 		Assert.Equal(0, (offset.localPosition - new Vector3(0, 2, -6)).magnitude, 3);
+		NewCamera.instance.t_target = pose;
+		Run(1);
+		Assert.Equal(0, (rig.position - pose.position).magnitude, 3);
 		GameGUI.Call("cameraswitch");
 		Assert.Equal(CameraType.SmoothFollow, settings.GetCam().type);
 	}
