@@ -79,13 +79,13 @@ GameObject scroll = Make("Scroll", levels.transform);
 scroll.AddComponent<ScrollRect>();
 LevelSelector selector = Make("List", scroll.transform).AddComponent<LevelSelector>();
 selector.delay = 0.5f;
-LevelSelectorHelper[] buttons = new LevelSelectorHelper[4];
-for(int i = 2; i < 4; i++)
+LevelSelectorHelper[] buttons = new LevelSelectorHelper[2];
+for(int i = 0; i < 2; i++)
 {
-	GameObject button = Make("Level" + i, selector.transform);
+	GameObject button = Make("Level" + (i + 2), selector.transform);
 	button.AddComponent<Button>();
 	buttons[i] = button.AddComponent<LevelSelectorHelper>();
-	buttons[i].level = i;
+	buttons[i].level = i + 2;
 	buttons[i].selector = selector;
 }
 Jumper pad = Make("JumpPad").AddComponent<Jumper>();
@@ -148,9 +148,9 @@ for(; body.velocity.magnitude == 0; frames++)
 }
 Console.WriteLine("7 Jump pad: pushed after " + frames + " frames on the pad, velocity " + body.velocity);
 
-buttons[3].OnPointerClick(new PointerEventData());
+buttons[1].OnPointerClick(new PointerEventData());
 int locked = GameManager.level;
-buttons[2].OnPointerClick(new PointerEventData());
+buttons[0].OnPointerClick(new PointerEventData());
 string shown = "Levels " + levels.activeSelf + ", Loading " + loading.activeSelf + ", scene " + SceneManager.GetActiveScene().buildIndex;
 Run(30);
 Console.WriteLine("8 Level select: locked 3 gives level " + locked + ", 2 gives level " + GameManager.level + ", " + shown + ", after the delay scene " + SceneManager.GetActiveScene().buildIndex);
