@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Linq;
 
 /// <summary>
 /// Shakes the main camera by inserting this object as its parent and jittering its own local
@@ -38,7 +39,7 @@ public class CameraShake : MonoBehaviour
 		// place in the hierarchy and the camera hangs under it.
 		if(Camera.main.transform.parent != instance.transform)
 		{
-			foreach(Transform t in instance.transform)
+			foreach(Transform t in instance.transform.Cast<Transform>().ToArray())
 			{
 				t.parent = instance.transform.parent;
 			}
