@@ -34,7 +34,7 @@ public class LevelSelector : MonoBehaviour
 		{
 			
 			
-			this.level = SceneManager.GetActiveScene().buildIndex + lvlindex;
+			this.level = (level==999) ? level : SceneManager.GetActiveScene().buildIndex + lvlindex;
 			// Coroutine runs on a component of the root object so it keeps going after this menu
 			// is hidden.
 			transform.root.GetComponent<MonoBehaviour>().StartCoroutine(loadlevel());
