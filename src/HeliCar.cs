@@ -64,7 +64,7 @@ public class HeliCar : SimpleLand
 			propupspeed = 0;
 		}
 	}
-	float valval;
+	float pitchfix;
 	float proprot = 0;
 	float defdrag;float defangulardrag;
 	public override void Update ()
@@ -79,13 +79,13 @@ public class HeliCar : SimpleLand
 		{
 			// Pitch correction mixes nose height, pitch rate and forward speed, clamped to +/-0.1
 			// so the rotor tilts at most about 3 degrees from it.
-			valval = Mathf.Clamp(transform.forward.y - angular.x * 0.8f + vectorel.z * 0.1f, -0.1f, 0.1f);
+			pitchfix = Mathf.Clamp(transform.forward.y - angular.x * 0.8f + vectorel.z * 0.1f, -0.1f, 0.1f);
 			int f = 1;
 			if(transform.up.y < -0.3f)
 			{
 				f = -1;
 			}
-			propeller.localEulerAngles = Vector3.right * (CrossInput.GetAxis("Pitch") * 0.2f + valval) * 30;
+			propeller.localEulerAngles = Vector3.right * (CrossInput.GetAxis("Pitch") * 0.2f + pitchfix) * 30;
 			probvisual.Rotate(0,  propspeed * Time.deltaTime,0);
 			if(charge)
 			{
@@ -98,12 +98,12 @@ public class HeliCar : SimpleLand
 	Vector3 vectorel;
 	void OnDrawGizmos()
 	{
-		Gizmos.DrawLine(com.position + transform.up, com.position + transform.up + ggshow);
+		Gizmos.DrawLine(com.position + transform.up, com.position + transform.up + liftgizmo);
 	}
 	float throttle;
 	float propspeed = 0;
 	float propupspeed = 0;
-	Vector3 ggshow = Vector3.zero;
+	Vector3 liftgizmo = Vector3.zero;
 	bool ggg = true;
 	public override void FixedUpdate ()
 	{
@@ -116,15 +116,15 @@ public class HeliCar : SimpleLand
 			rigidbody.drag = defdrag + extra;
 			// Angular drag grows with speed: at 36 the drag is ten times the value read in Start.
 			rigidbody.angularDrag = defangulardrag * Mathf.Abs(speed)/3.6f;
-			Vector3 velocity = Quaternion.AngleAxis(rigidbody.angularVelocity.magnitude*Mathf.Rad2Deg * application / view, rigidbody.angularVelocity) * transform.up;
-			Vector3 aligningTorque = Vector3.Cross(velocity, Vector3.up); 
-			float crane = 1;
+			Vector3 predictedup = Quaternion.AngleAxis(rigidbody.angularVelocity.magnitude*Mathf.Rad2Deg * application / view, rigidbody.angularVelocity) * transform.up;
+			Vector3 aligningTorque = Vector3.Cross(predictedup, Vector3.up); 
+			float liftsign = 1;
 			if(transform.up.y < -0.3f)
 			{
 				// Upside down (up.y below -0.3) the lift direction is reversed so the car is still
 				// pushed away from the ground.
 				aligningTorque *= -1;
-				crane = -1;
+				liftsign = -1;
 			}
 			rigidbody.AddTorque(Vector3.up * CrossInput.horizontal * Time.deltaTime * rigidbody.mass * 50);
 			angular = transform.InverseTransformVector(rigidbody.angularVelocity);
@@ -133,17 +133,15 @@ public class HeliCar : SimpleLand
 			// Removes 30% of the sideways velocity each physics step so the car does not drift.
 			rigidbody.AddForce(transform.right * -vectorel.x * stabilizeforce,ForceMode.VelocityChange);
 			vectorel.Normalize();
-			Vector3 backc = rigidbody.angularVelocity;
-			angular = transform.InverseTransformVector(backc);
-			Vector3 totorque = propeller.up * crane;
-			float torque = 0 ;
-			torque += 15 * throttle;
+			angular = transform.InverseTransformVector(rigidbody.angularVelocity);
+			Vector3 liftdir = propeller.up * liftsign;
+			float lift = 15 * throttle;
 			
-			ggshow = totorque * torque;
+			liftgizmo = liftdir * lift;
 			// Lift is applied 2 units above the centre of mass, so a tilted rotor also produces a
 			// righting or pitching moment; it scales with mass, so weight does not change the
 			// climb rate.
-			rigidbody.AddForceAtPosition(totorque * rigidbody.mass * torque, com.position + transform.up * 2);
+			rigidbody.AddForceAtPosition(liftdir * rigidbody.mass * lift, com.position + transform.up * 2);
 		}
 	}
 	public override void UpdateWheel (ref Wheel w)
