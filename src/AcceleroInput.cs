@@ -21,19 +21,19 @@ public class AcceleroInput : MonoBehaviour
 		xcal = Input.acceleration.x;
 		ycal = Input.acceleration.y;
 	}
-	Vector3 wantedDeadzone = Vector3.zero;
+	Vector3 neutralTilt = Vector3.zero;
 	/// <summary>
 	/// Takes the current tilt as neutral: the matrix rotates the reading so that holding the phone
 	/// like this reads as straight down (0,0,-1).
 	/// </summary>
 	void calibrateAccelerometer (object[] o)
 	{
-		wantedDeadzone = Input.acceleration;
+		neutralTilt = Input.acceleration;
 		
-		Quaternion rotateQuaternion = Quaternion.FromToRotation( new Vector3(0.0f, 0.0f, -1.0f), wantedDeadzone );
+		Quaternion rotateQuaternion = Quaternion.FromToRotation( Vector3.back, neutralTilt );
 		
 		//Create identity matrix ... rotate our matrix to match up with down vec
-		Matrix4x4 matrix = Matrix4x4.TRS( Vector3.zero, rotateQuaternion, new Vector3(1.0f, 1.0f, 1.0f));
+		Matrix4x4 matrix = Matrix4x4.TRS( Vector3.zero, rotateQuaternion, Vector3.one);
 		
 		//Get the inverse of the matrix
 		calibrationMatrix = matrix.inverse;
@@ -46,12 +46,9 @@ public class AcceleroInput : MonoBehaviour
 	}
 	
 	Matrix4x4 calibrationMatrix;
-	Vector3 getAccelerometer (Vector3 accelerator)
+	Vector3 getAccelerometer (Vector3 acceleration)
 	{
-		Vector3 accel = calibrationMatrix.MultiplyVector(accelerator);
-		
-		return accel;
-		
+		return calibrationMatrix.MultiplyVector(acceleration);
 	}
 	void Start ()
 	{
