@@ -42,22 +42,22 @@ public class NewCameraSettings : MonoBehaviour
 	public void GetFixed()
 	{
 		Transform poses = transform.Find("CameraPoses");
-		List<Transform> tt = new List<Transform>();
+		List<Transform> fixedposes = new List<Transform>();
 		if(poses)
 		{
 			foreach(Transform c in poses)
 			{
 				if(c.name.Contains("fixed"))
 				{
-					tt.Add(c);
+					fixedposes.Add(c);
 				}
 			}
 		}
 		foreach(CameraSetting t in settings)
 		{
-			if(tt.Contains(t.container))
+			if(fixedposes.Contains(t.container))
 			{
-				tt.Remove(t.container);
+				fixedposes.Remove(t.container);
 			}
 		}
 		
@@ -65,21 +65,18 @@ public class NewCameraSettings : MonoBehaviour
 		CameraSetting[] lastCamSettings = new CameraSetting[len];
 		for(int i =0 ; i < len ; i++)
 		{
-			CameraSetting ff = new CameraSetting();
-			ff.container = settings[i].container;
-			ff.type = settings[i].type;
-			lastCamSettings[i] = ff;
+			lastCamSettings[i] = settings[i];
 		}
-		settings = new CameraSetting[settings.Length + tt.Count];
+		settings = new CameraSetting[settings.Length + fixedposes.Count];
 		for(int i=0;i<len;i++)
 		{
 			settings[i] = lastCamSettings[i];
 		}
-		for(int i=len;i<len + tt.Count;i++)
+		for(int i=len;i<len + fixedposes.Count;i++)
 		{
 			CameraSetting c = new CameraSetting();
 			
-			c.container = tt[i-len];
+			c.container = fixedposes[i-len];
 			c.type =  CameraType.Fixed;
 			settings[i] = c;
 		}
