@@ -106,12 +106,12 @@ public class NewCamera : MonoBehaviour
 		{
 			//Slerp the up vectoro using the speed value
 			transform.position = target.position;
-			Vector3 inp = target.forward;
+			Vector3 lookdir = target.forward;
 			// Flattening the vertical part of the look direction to 30% keeps climbs and dives
 			// from pitching the view fully.
-			inp.y*= 0.3f;
+			lookdir.y*= 0.3f;
 			m_RollUp = Vector3.Slerp(m_RollUp, target.up, 5*delta);
-			Quaternion xRotation = Quaternion.LookRotation(inp, m_RollUp);
+			Quaternion xRotation = Quaternion.LookRotation(lookdir, m_RollUp);
 			transform.rotation = Quaternion.Lerp(transform.rotation, xRotation, m_TurnSpeed * delta);
 		}else if(type == CameraType.Fixed)
 
